@@ -135,7 +135,7 @@ namespace GTrigger
             deviceUpsideDown = false;
             serviceRefreshCounter = 0;
 
-            currentActionDirection = AldaVik.AldaVik.ActionGestures.NONE;
+            currentActionDirection = AldaVik.AldaVik.ActionGestures.None;
 
             vibrateMS = AldaVik.AldaVik.getInt(AldaVik.AldaVik.GetValue("Vibrate"));
             osdTimeout = AldaVik.AldaVik.getInt(AldaVik.AldaVik.GetValue("OSDTimeout"));
@@ -190,6 +190,7 @@ namespace GTrigger
                     // before is put back.
                     System.IntPtr hlp = AldaVik.AldaVik.GetForegroundMainWindowHandle();
                     myOsd = new frmOSD();
+                    myOsd.Initialize();
                     AldaVik.AldaVik.SetForegroundWindow(hlp);
 
                 }
@@ -332,9 +333,7 @@ namespace GTrigger
                 else if (diffZ > diffY && diffZ > diffX)
                 {
                     axisIndex = 3;
-                    // The Z branch takes diffY, not diffZ, as its stored difference, so the Z
-                    // threshold is compared against the Y spread.
-                    lastDiff = diffY;
+                    lastDiff = diffZ;
                     lastMaxi = maxZi;
                     lastMini = minZi;
 
@@ -405,7 +404,7 @@ namespace GTrigger
 
                 skipCount = 0;
 
-                currentActionDirection = AldaVik.AldaVik.ActionGestures.NONE;
+                currentActionDirection = AldaVik.AldaVik.ActionGestures.None;
 
 
                 switch (axisIndex)
@@ -414,23 +413,23 @@ namespace GTrigger
                         // The direction comes from the order of the extremes: if the maximum came
                         // later in the window than the minimum, the value rose during the shake.
                         if (lastMaxi > lastMini)
-                            currentActionDirection = AldaVik.AldaVik.ActionGestures.LeftToRight;
+                            currentActionDirection = AldaVik.AldaVik.ActionGestures.XLeftToRight;
                         else
-                            currentActionDirection = AldaVik.AldaVik.ActionGestures.RightToLeft;
+                            currentActionDirection = AldaVik.AldaVik.ActionGestures.XRightToLeft;
                         break;
 
                     case 2:
                         if (lastMaxi > lastMini)
-                            currentActionDirection = AldaVik.AldaVik.ActionGestures.TopToBottom;
+                            currentActionDirection = AldaVik.AldaVik.ActionGestures.YTopToBottom;
                         else
-                            currentActionDirection = AldaVik.AldaVik.ActionGestures.BottomToTop;
+                            currentActionDirection = AldaVik.AldaVik.ActionGestures.YBottomToTop;
                         break;
 
                     case 3:
                         if (lastMaxi > lastMini)
-                            currentActionDirection = AldaVik.AldaVik.ActionGestures.BackToFront;
+                            currentActionDirection = AldaVik.AldaVik.ActionGestures.ZBackToFront;
                         else
-                            currentActionDirection = AldaVik.AldaVik.ActionGestures.FrontToBack;
+                            currentActionDirection = AldaVik.AldaVik.ActionGestures.ZFrontToBack;
                         break;
                 }
 
@@ -611,25 +610,25 @@ namespace GTrigger
             {
                 switch (currentGesture)
                 {
-                    case AldaVik.AldaVik.ActionGestures.LeftToRight:
+                    case AldaVik.AldaVik.ActionGestures.XLeftToRight:
                         resStr = "XLtoR";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.RightToLeft:
+                    case AldaVik.AldaVik.ActionGestures.XRightToLeft:
                         resStr = "XRtoL";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.TopToBottom:
+                    case AldaVik.AldaVik.ActionGestures.YTopToBottom:
                         resStr = "YTtoB";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.BottomToTop:
+                    case AldaVik.AldaVik.ActionGestures.YBottomToTop:
                         resStr = "YBtoT";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.FrontToBack:
+                    case AldaVik.AldaVik.ActionGestures.ZFrontToBack:
                         resStr = "ZFtoB";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.BackToFront:
+                    case AldaVik.AldaVik.ActionGestures.ZBackToFront:
                         resStr = "ZBtoF";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.NONE:
+                    case AldaVik.AldaVik.ActionGestures.None:
                         resStr = "";
                         break;
                 }
@@ -641,25 +640,25 @@ namespace GTrigger
                 // face.
                 switch (currentGesture)
                 {
-                    case AldaVik.AldaVik.ActionGestures.LeftToRight:
+                    case AldaVik.AldaVik.ActionGestures.XLeftToRight:
                         resStr = "XRtoLFD";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.RightToLeft:
+                    case AldaVik.AldaVik.ActionGestures.XRightToLeft:
                         resStr = "XLtoRFD";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.TopToBottom:
+                    case AldaVik.AldaVik.ActionGestures.YTopToBottom:
                         resStr = "YTtoBFD";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.BottomToTop:
+                    case AldaVik.AldaVik.ActionGestures.YBottomToTop:
                         resStr = "YBtoTFD";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.FrontToBack:
+                    case AldaVik.AldaVik.ActionGestures.ZFrontToBack:
                         resStr = "ZBtoFFD";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.BackToFront:
+                    case AldaVik.AldaVik.ActionGestures.ZBackToFront:
                         resStr = "ZFtoBFD";
                         break;
-                    case AldaVik.AldaVik.ActionGestures.NONE:
+                    case AldaVik.AldaVik.ActionGestures.None:
                         resStr = "";
                         break;
                 }
@@ -673,7 +672,7 @@ namespace GTrigger
         {
             try
             {
-                DeviceProfile.SoundType currentSoundType = DeviceProfile.SoundType.Silent;
+                DeviceProfile.SoundType currentSoundType = DeviceProfile.SoundType.None;
 
                 // Ringer actions get no vibration or sound at all.
                 if (currentActionString.Contains("GTRinger"))
@@ -681,7 +680,7 @@ namespace GTrigger
 
                 // Vibration and sound only happen when the sound profile is not silent; lock
                 // serializes access to the LED and vibrator object.
-                if (DeviceProfile.GetCurrentSoundType(ref currentSoundType) && currentSoundType != DeviceProfile.SoundType.Silent)
+                if (DeviceProfile.GetCurrentSoundType(ref currentSoundType) && currentSoundType != DeviceProfile.SoundType.None)
                 {
                     lock (deviceLED)
                     {

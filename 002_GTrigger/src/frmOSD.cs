@@ -20,6 +20,7 @@ namespace GTrigger
             InitializeComponent();
 
             this.SuspendLayout();
+            this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             this.BackColor = Color.Transparent;
             this.TopMost = true;
             label1.BackColor = Color.Black;
@@ -101,11 +102,11 @@ namespace GTrigger
                 {
                     switch (gesture)
                     {
-                        case AldaVik.AldaVik.ActionGestures.XLefttoRight:
+                        case AldaVik.AldaVik.ActionGestures.XLeftToRight:
                             this.picXLtoR.Visible = true;
                             tmpMessage = "Left to Right";
                             break;
-                        case AldaVik.AldaVik.ActionGestures.XRighttoLeft:
+                        case AldaVik.AldaVik.ActionGestures.XRightToLeft:
                             this.picXRtoL.Visible = true;
                             tmpMessage = "Right to Left";
                             break;
@@ -113,7 +114,7 @@ namespace GTrigger
                             this.picYTtoB.Visible = true;
                             tmpMessage = "Top to Bottom";
                             break;
-                        case AldaVik.AldaVik.ActionGestures.YBottomtoTop:
+                        case AldaVik.AldaVik.ActionGestures.YBottomToTop:
                             this.picYBtoT.Visible = true;
                             tmpMessage = "Bottom to Top";
                             break;
@@ -134,11 +135,11 @@ namespace GTrigger
                 {
                     switch (gesture)
                     {
-                        case AldaVik.AldaVik.ActionGestures.XLefttoRight:
+                        case AldaVik.AldaVik.ActionGestures.XLeftToRight:
                             this.picXLtoR.Visible = true;
                             tmpMessage = "FD Right to Left";
                             break;
-                        case AldaVik.AldaVik.ActionGestures.XRighttoLeft:
+                        case AldaVik.AldaVik.ActionGestures.XRightToLeft:
                             this.picXRtoL.Visible = true;
                             tmpMessage = "FD Left to Right";
                             break;
@@ -146,7 +147,7 @@ namespace GTrigger
                             this.picYTtoB.Visible = true;
                             tmpMessage = "FD Top to Bottom";
                             break;
-                        case AldaVik.AldaVik.ActionGestures.YBottomtoTop:
+                        case AldaVik.AldaVik.ActionGestures.YBottomToTop:
                             this.picYBtoT.Visible = true;
                             tmpMessage = "FD Bottom to Top";
                             break;

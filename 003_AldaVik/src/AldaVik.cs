@@ -245,12 +245,13 @@ namespace AldaVik
         private static IntPtr powerhandle = IntPtr.Zero;
 
 		/// <summary>
-		/// GetValue returns an empty string for a missing value, and getBool turns that into false.
+		/// GetValue returns an empty string for a missing value, so a first run saves the default
+		/// True and logs.
 		/// </summary>
 		public static void LoadDebugLoggingMode()
 		{
 			object keyValue = GetValue(RegKeyDebugLog);
-			if(keyValue==null)
+			if(keyValue.Equals(string.Empty))
 			{
 				SaveValue(RegKeyDebugLog, true);
 				enableDebugLog = true;
@@ -810,13 +811,13 @@ namespace AldaVik
 		
 		public static string GetApplicationDirectory()
 		{
-			string processEXEPath = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
+			string processEXEPath = new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
 			return System.IO.Path.GetDirectoryName(processEXEPath);
 		}
 		
 		public static string GetApplicationExe()
 		{
-			return System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
+			return new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
 		}
 		
 		/// <summary>
@@ -1239,14 +1240,14 @@ namespace AldaVik
 			string[] profileKeyNames = key.GetSubKeyNames();
 			foreach(string name in profileKeyNames)
 			{
-				if(name.StartsWith("Profile"))
+				if(name.StartsWith("Profile", StringComparison.OrdinalIgnoreCase))
 				{
 					string keyValue = key.OpenSubKey(name).GetValue(RegKeyProfileName, "").ToString();
 					if(keyValue!=null && !keyValue.Equals(""))
 					{
 						// This assumes everything after "Profile" is an integer. A key like
 						// "ProfileX" would make int.Parse throw out of the method.
-						int profileNo = int.Parse(name.Replace("Profile",""));
+						int profileNo = int.Parse(name.Substring("Profile".Length));
 						// A profile with no Priority value sorts by its own number. For example,
 						// "Profile5" gets priority 5.
 						int priority = (int)key.OpenSubKey(name).GetValue(RegKeyPriority, profileNo);
@@ -1283,7 +1284,7 @@ namespace AldaVik
 			// that case null is returned, not "".
 			KeyValuePair<string,string>? profile = GetProfiles().Find(delegate(KeyValuePair<string,string> ele)
 			                                         {
-			                                         	return ele.Key==profileKeyName;
+			                                         	return ele.Key.Equals(profileKeyName, StringComparison.OrdinalIgnoreCase);
 			                                         });
 			if(profile==null)
 				return "";
@@ -1302,7 +1303,7 @@ namespace AldaVik
 			{
 				object obj = GetProfiles().Find(delegate(KeyValuePair<string,string> ele)
 				                                {
-				                                	return ele.Key==profileName;
+				                                	return ele.Key.Equals(profileName, StringComparison.OrdinalIgnoreCase);
 				                                });
 				// The nullable result of Find is boxed, so this check is never false. The
 				// ProfileName read below is what decides.
@@ -1353,14 +1354,14 @@ namespace AldaVik
 			string[] profileKeyNames = key.GetSubKeyNames();
 			foreach(string name in profileKeyNames)
 			{
-				if(name.StartsWith("Profile"))
+				if(name.StartsWith("Profile", StringComparison.OrdinalIgnoreCase))
 				{
 					object obj = Microsoft.Win32.Registry.GetValue(regKeyName + "\\" + name, RegKeyProfileName, null);
 					if(obj!=null) //if name value key exist under a profile key, then only consider that profile as a valid profile
 					{
 						// getInt maps a non-numeric suffix to 0. Such a key counts as Profile0
 						// instead of failing.
-						int profileNo = getInt(name.Replace("Profile",""));
+						int profileNo = getInt(name.Substring("Profile".Length));
 						retMaxIndex = Math.Max(retMaxIndex, profileNo);
 					}
 				}
@@ -1478,7 +1479,7 @@ namespace AldaVik
 						throw new Exception("Selected fileformat '" + fileFormat + "' is invalid!");
 				}
 				
-				image.Save(fileLocationNName, imgFormat);
+				image.Save(fileLocationNName.Replace('\\', Path.DirectorySeparatorChar), imgFormat);
 				
 				if(showMsgBox)
 					MessageBox.Show("Screenshot successfully saved at location\n" + fileLocationNName);
@@ -1608,7 +1609,7 @@ namespace AldaVik
 			{
                 addToLog("Inside SetRunAppOnStartup(" + enable + ")");
 				StringBuilder shortcutFileName = new StringBuilder(GetWindowsStartupFolder() + "\\" + GTriggerServiceName +  ".lnk");
-				string fullAppName = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
+				string fullAppName = new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
 				// The target is quoted so paths with spaces survive as a single command.
 				StringBuilder shortcutTarget = new StringBuilder("\"" + Path.GetDirectoryName(fullAppName) + "\\" + GTriggerServiceExe + "\"");
 				
@@ -2182,7 +2183,7 @@ namespace AldaVik
 							else if(curSoundType == DeviceProfile.SoundType.Vibrate)
 								//Set to Sound
 								SetRinger(2);
-							else if(curSoundType == DeviceProfile.SoundType.Sound)
+							else if(curSoundType == DeviceProfile.SoundType.On)
 								//Set to Silence
 								SetRinger(0);
 						}
@@ -3066,7 +3067,7 @@ namespace AldaVik
 			            string[] profileKeyNames = key.GetSubKeyNames();
 			            foreach(string name in profileKeyNames)
 			            {
-				            if(name.StartsWith("Profile"))
+				            if(name.StartsWith("Profile", StringComparison.OrdinalIgnoreCase))
 				            {
 					            string profileDisplayName = key.OpenSubKey(name).GetValue("RegKeyProfileName", "").ToString();
 					            // Old subkeys without a display name are skipped, matching the
@@ -3484,7 +3485,8 @@ namespace AldaVik
             YTopToBottom,
             YBottomToTop,
             ZFrontToBack,
-            ZBackToFront
+            ZBackToFront,
+            Initial
         }
 
         public enum PowerRequirement : int

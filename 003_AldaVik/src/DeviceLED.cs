@@ -7,6 +7,7 @@ namespace AldaVik
 	/// Passed as a class, so the native call receives a pointer to these fields; their order and
 	/// types must stay as they are.
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	internal class NLED_SETTINGS_INFO{
 		public uint LedNum;
 		public uint OffOnBlink;
@@ -17,6 +18,7 @@ namespace AldaVik
 		public int MetaCycleOff;
 	}
 	
+	[StructLayout(LayoutKind.Sequential)]
 	internal class NLED_COUNT_INFO
 	{
 		public int cLeds;
