@@ -1210,6 +1210,8 @@ namespace GTrigger
                         // text, and the message-box flag. This order must match the positions read
                         // in ShowForAction.
                         gtArguments = txtSSPath.Text + "_##Comma##_" + s + "_##Comma##_" + cboImageType.Text + "_##Comma##_" + chkSSShowMsgBox.Checked;
+                        AldaVik.AldaVik.SaveValue(AldaVik.AldaVik.RegKeyLastSSPath, txtSSPath.Text);
+                        AldaVik.AldaVik.SaveValue(AldaVik.AldaVik.RegKeyLastSSFilePrefix, txtSSFilePrefix.Text.Trim());
                         break;
                     }
                 case "GTChangeWallpaper":
@@ -1219,6 +1221,7 @@ namespace GTrigger
                         // checked gives "|JPG||".
                         WallpaperString = (chkWallpaperPNG.Checked ? "PNG" : "") + "|" + (chkWallpaperJPG.Checked ? "JPG" : "") + "|" + (chkWallpaperBMP.Checked ? "BMP" : "") + "|" + (chkWallpaperGIF.Checked ? "GIF" : "");
                         gtArguments = cboWallpaperFor.SelectedValue + "_##Comma##_" + txtWallpaperPath.Text + "_##Comma##_" + WallpaperString + "_##Comma##_" + cboCWRandom.SelectedIndex;
+                        AldaVik.AldaVik.SaveValue(AldaVik.AldaVik.RegKeyLastWallpaperPath, txtWallpaperPath.Text);
                         break;
                     }
             }

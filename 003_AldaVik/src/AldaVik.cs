@@ -1735,7 +1735,7 @@ namespace AldaVik
                     {
                         string workingDir = GetApplicationDirectory();
                         p.StartInfo.WorkingDirectory = workingDir;
-                        p.StartInfo.FileName = workingDir + "\\" + appPath;
+                        p.StartInfo.FileName = Path.Combine(workingDir, appPath);
                     }
                 }
                 else
