@@ -27,6 +27,7 @@ namespace GTrigger.Tests
         public static void Fresh()
         {
             Registry.CurrentUser.DeleteSubKeyTree(@"Software\Zenvevel\G-Trigger", false);
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\G-Trigger", false);
             if (Directory.Exists(Path.Combine(AppDir, "log")))
                 Directory.Delete(Path.Combine(AppDir, "log"), true);
             foreach (string name in new[] { "STANDIN_GSENSOR", "STANDIN_CALL", "STANDIN_FOREGROUND_PID", "STANDIN_FOREGROUND_TITLE" })
@@ -206,9 +207,20 @@ namespace GTrigger.Tests
             return (T)form.Controls.Find(name, true).Single();
         }
 
-        public static void Menu(Form form, string text)
+        public static void DoubleClick(Control control)
         {
-            form.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == text).PerformClick();
+            typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Clicks a soft key, or an item under it: Menu(form, "Menu", "Start Service").
+        /// </summary>
+        public static void Menu(Form form, params string[] path)
+        {
+            Menu item = form.Menu;
+            foreach (string text in path)
+                item = item.MenuItems.Cast<MenuItem>().Single(m => m.Text == text);
+            ((MenuItem)item).PerformClick();
         }
 
         static string MessageText(Form form)
