@@ -175,7 +175,7 @@ namespace GTrigger.Tests
         }
 
         [Fact]
-        public void ServiceIsStartedAndStoppedFromTheMenu()
+        public void ServiceIsStartedRestartedAndStoppedFromTheMenu()
         {
             Profile("Profile0", "Default", "XLtoR", "GTVolume,2,40");
             AldaVik.AldaVik.SaveValue("ActiveProfile", "Profile0");
@@ -186,6 +186,9 @@ namespace GTrigger.Tests
             Dialogs.Menu(main, "Menu", "Start Service");
             WaitFor(ServiceRunning);
             WaitFor(() => Log().Contains("Event occured before vb:\nXLeftToRight"));
+            int first = AldaVik.AldaVik.GetServiceHandle();
+            Dialogs.Menu(main, "Menu", "Restart Service");
+            WaitFor(() => AldaVik.AldaVik.GetServiceHandle() > 0 && AldaVik.AldaVik.GetServiceHandle() != first);
             Dialogs.Menu(main, "Menu", "Stop Service");
             WaitFor(() => !ServiceRunning());
 
