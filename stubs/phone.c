@@ -401,21 +401,9 @@ int NLedSetDevice(uint32_t id, NLED_SETTINGS_INFO *settings)
     return 1;
 }
 
-int NLedGetDeviceInfo(uint32_t id, int *info)
-{
-    *info = 2;
-    return 1;
-}
-
 int SetSystemPowerState(const char *state, int flags, int options)
 {
     SAY("SetSystemPowerState(%s, 0x%X, 0x%X)", state ? state : "(null)", flags, options);
-    return 1;
-}
-
-int PowerPolicyNotify(int message, int option)
-{
-    SAY("PowerPolicyNotify(%d, %d)", message, option);
     return 1;
 }
 
@@ -484,12 +472,6 @@ int CeRunAppAtTime(const char *application, SYSTEMTIME *time)
     else
         SAY("CeRunAppAtTime(%s): start at %04u-%02u-%02u %02u:%02u:%02u", application, time->wYear,
             time->wMonth, time->wDay, time->wHour, time->wMinute, time->wSecond);
-    return 1;
-}
-
-int CeRunAppAtEvent(const char *application, int event)
-{
-    SAY("CeRunAppAtEvent(%s, %d)", application, event);
     return 1;
 }
 
