@@ -118,10 +118,10 @@ static int program_path(int pid, char *path, size_t size)
         snprintf(file, sizeof file, "/proc/%d/comm", pid);
         if ((f = fopen(file, "r")) == NULL)
             return 0;
-        n = fgets(path, (int)size, f) != NULL;
+        int found = fgets(path, (int)size, f) != NULL;
         fclose(f);
         path[strcspn(path, "\n")] = 0;
-        return (int)n;
+        return found;
     }
     path[n] = 0;
     name = strrchr(path, '/');
