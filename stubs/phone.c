@@ -2,19 +2,22 @@
  * Stand-in for the phone's system DLLs (coredll.dll, aygshell.dll, ossvcs.dll, toolhelp.dll),
  * mapped to this library by AldaVik.dll.config. It is a plain pretend phone, kept per process:
  * every call that changes the phone prints one line to standard error, and a later read gives
- * back what the last change stored. The phone shows one foreground window, owned by the process
- * in STANDIN_FOREGROUND_PID (else the caller) and titled by STANDIN_FOREGROUND_TITLE.
- * Phone paths use backslashes; here they map to '/'.
+ * back what the last change stored. Its windows are listed in the file named by STANDIN_WINDOWS,
+ * and its scheduler really starts programs. Phone paths use backslashes; here they map to '/'.
  */
+#define _GNU_SOURCE
 #include <ctype.h>
 #include <dirent.h>
 #include <dlfcn.h>
+#include <fcntl.h>
+#include <signal.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <time.h>
 #include <unistd.h>
+#include <sys/wait.h>
 
 #define SAY(...) (fprintf(stderr, "[phone] " __VA_ARGS__), fputc('\n', stderr), fflush(stderr))
 
@@ -31,68 +34,147 @@ static void widen(WCHAR *to, const char *from, size_t size)
 
 /* ---- windows ---- */
 
+/* The phone's windows, front to back, are the lines "<pid> <title>" of the file named by
+   STANDIN_WINDOWS, read again on every call; with no file there is one untitled window, owned
+   by the caller. A window's handle is made from its process id, so it keeps its handle wherever
+   its line moves. */
 #define DESKTOP_WINDOW ((HANDLE)0x10000)
-#define FOREGROUND_WINDOW ((HANDLE)0x10010)
+#define MAX_WINDOWS 64
 #define GW_HWNDFIRST 0
 #define GW_HWNDLAST 1
+#define GW_HWNDNEXT 2
+#define GW_HWNDPREV 3
 
-static const char *window_title(void)
+typedef struct {
+    int pid;
+    char title[256];
+} Window;
+
+static int read_windows(Window *windows)
 {
-    const char *title = getenv("STANDIN_FOREGROUND_TITLE");
-    return title ? title : "";
+    const char *file = getenv("STANDIN_WINDOWS");
+    char line[512], *title;
+    FILE *f;
+    int count = 0;
+    if (file == NULL || *file == 0 || (f = fopen(file, "r")) == NULL) {
+        windows[0].pid = (int)getpid();
+        windows[0].title[0] = 0;
+        return 1;
+    }
+    while (count < MAX_WINDOWS && fgets(line, sizeof line, f) != NULL) {
+        line[strcspn(line, "\r\n")] = 0;
+        windows[count].pid = (int)strtol(line, &title, 10);
+        if (title == line)
+            continue;
+        snprintf(windows[count++].title, sizeof windows[0].title, "%s", title + strspn(title, " \t"));
+    }
+    fclose(f);
+    return count;
 }
 
-static int foreground_pid(void)
+static HANDLE window_handle(int pid) { return (HANDLE)(intptr_t)(0x1000000 + pid); }
+
+/* Reads the windows and gives the place of this one among them, or -1. */
+static int find_window(HANDLE window, Window *windows, int *count)
 {
-    const char *pid = getenv("STANDIN_FOREGROUND_PID");
-    return pid && *pid ? atoi(pid) : (int)getpid();
+    int i;
+    *count = read_windows(windows);
+    for (i = 0; i < *count; i++)
+        if (window != NULL && window_handle(windows[i].pid) == window)
+            return i;
+    return -1;
 }
 
-HANDLE GetForegroundWindow(void) { return FOREGROUND_WINDOW; }
-HANDLE GetActiveWindow(void) { return FOREGROUND_WINDOW; }
+HANDLE GetForegroundWindow(void)
+{
+    Window windows[MAX_WINDOWS];
+    return read_windows(windows) > 0 ? window_handle(windows[0].pid) : NULL;
+}
+
+HANDLE GetActiveWindow(void) { return GetForegroundWindow(); }
 HANDLE GetDesktopWindow(void) { return DESKTOP_WINDOW; }
 HANDLE GetParent(HANDLE window) { return NULL; }
-int IsWindow(HANDLE window) { return window == FOREGROUND_WINDOW || window == DESKTOP_WINDOW; }
-int IsWindowVisible(HANDLE window) { return window == FOREGROUND_WINDOW; }
 
-/* The z-order holds only the foreground window. */
+int IsWindowVisible(HANDLE window)
+{
+    Window windows[MAX_WINDOWS];
+    int count;
+    return find_window(window, windows, &count) >= 0;
+}
+
+int IsWindow(HANDLE window) { return window == DESKTOP_WINDOW || IsWindowVisible(window); }
+
 HANDLE GetWindow(HANDLE window, unsigned command)
 {
-    if (window == FOREGROUND_WINDOW && (command == GW_HWNDFIRST || command == GW_HWNDLAST))
-        return FOREGROUND_WINDOW;
-    return NULL;
+    Window windows[MAX_WINDOWS];
+    int count, at = find_window(window, windows, &count);
+    if (at < 0)
+        return NULL;
+    switch (command) {
+    case GW_HWNDFIRST: at = 0; break;
+    case GW_HWNDLAST: at = count - 1; break;
+    case GW_HWNDNEXT: at++; break;
+    case GW_HWNDPREV: at--; break;
+    default: return NULL;
+    }
+    return at >= 0 && at < count ? window_handle(windows[at].pid) : NULL;
 }
 
 int GetWindowThreadProcessId(HANDLE window, int *processId)
 {
-    *processId = window == FOREGROUND_WINDOW ? foreground_pid() : 0;
+    Window windows[MAX_WINDOWS];
+    int count, at = find_window(window, windows, &count);
+    *processId = at >= 0 ? windows[at].pid : 0;
     return *processId;
 }
 
 int GetWindowTextLength(HANDLE window)
 {
-    return window == FOREGROUND_WINDOW ? (int)strlen(window_title()) : 0;
+    Window windows[MAX_WINDOWS];
+    int count, at = find_window(window, windows, &count);
+    return at >= 0 ? (int)strlen(windows[at].title) : 0;
 }
 
 int GetWindowText(HANDLE window, char *text, int size)
 {
+    Window windows[MAX_WINDOWS];
+    int count, at = find_window(window, windows, &count);
     if (size <= 0)
         return 0;
-    snprintf(text, (size_t)size, "%s", window == FOREGROUND_WINDOW ? window_title() : "");
+    snprintf(text, (size_t)size, "%s", at >= 0 ? windows[at].title : "");
     return (int)strlen(text);
 }
 
 HANDLE FindWindow(const char *className, const char *title)
 {
-    if (className == NULL && title != NULL && *title && strcmp(title, window_title()) == 0)
-        return FOREGROUND_WINDOW;
+    Window windows[MAX_WINDOWS];
+    int i, count = read_windows(windows);
+    for (i = 0; className == NULL && title != NULL && *title && i < count; i++)
+        if (strcmp(title, windows[i].title) == 0)
+            return window_handle(windows[i].pid);
     return NULL;
 }
 
+/* Brings the window to the front: its line moves to the top of the file. */
 int SetForegroundWindow(HANDLE window)
 {
+    Window windows[MAX_WINDOWS];
+    const char *file = getenv("STANDIN_WINDOWS");
+    char temporary[2048];
+    int i, count, at = find_window(window, windows, &count);
+    FILE *f;
     SAY("SetForegroundWindow(%p)", window);
-    return window != NULL;
+    if (at < 0 || file == NULL || *file == 0)
+        return at >= 0;
+    snprintf(temporary, sizeof temporary, "%s.new", file);
+    if ((f = fopen(temporary, "w")) == NULL)
+        return 0;
+    fprintf(f, "%d %s\n", windows[at].pid, windows[at].title);
+    for (i = 0; i < count; i++)
+        if (i != at)
+            fprintf(f, "%d %s\n", windows[i].pid, windows[i].title);
+    fclose(f);
+    return rename(temporary, file) == 0;
 }
 
 intptr_t SendMessage(HANDLE window, unsigned message, intptr_t wParam, intptr_t lParam)
@@ -103,36 +185,38 @@ intptr_t SendMessage(HANDLE window, unsigned message, intptr_t wParam, intptr_t 
 
 /* ---- processes ---- */
 
+/* The arguments a process was started with, each ended by a 0; gives their length. */
+static size_t read_arguments(int pid, char *buffer, size_t size)
+{
+    char file[64];
+    FILE *f;
+    size_t length;
+    snprintf(file, sizeof file, "/proc/%d/cmdline", pid);
+    if ((f = fopen(file, "rb")) == NULL)
+        return 0;
+    length = fread(buffer, 1, size - 1, f);
+    fclose(f);
+    buffer[length] = 0;
+    return length;
+}
+
 /* The program a process runs, as the phone names it: for a Mono process the .exe it runs. */
 static int program_path(int pid, char *path, size_t size)
 {
     char file[64], buffer[4096], cwd[2048];
     const char *name;
-    FILE *f;
     size_t length, at;
     ssize_t n;
 
     snprintf(file, sizeof file, "/proc/%d/exe", pid);
     n = readlink(file, path, size - 1);
-    if (n <= 0) {
-        snprintf(file, sizeof file, "/proc/%d/comm", pid);
-        if ((f = fopen(file, "r")) == NULL)
-            return 0;
-        int found = fgets(path, (int)size, f) != NULL;
-        fclose(f);
-        path[strcspn(path, "\n")] = 0;
-        return found;
-    }
+    if (n <= 0)
+        return 0; /* a kernel thread, or a process that has ended: it runs no program */
     path[n] = 0;
     name = strrchr(path, '/');
     if (strncmp(name ? name + 1 : path, "mono", 4) != 0)
         return 1;
-    snprintf(file, sizeof file, "/proc/%d/cmdline", pid);
-    if ((f = fopen(file, "rb")) == NULL)
-        return 1;
-    length = fread(buffer, 1, sizeof buffer - 1, f);
-    fclose(f);
-    buffer[length] = 0;
+    length = read_arguments(pid, buffer, sizeof buffer);
     for (at = 0; at < length; at += strlen(buffer + at) + 1) {
         const char *arg = buffer + at;
         size_t argLength = strlen(arg);
@@ -401,6 +485,14 @@ int NLedSetDevice(uint32_t id, NLED_SETTINGS_INFO *settings)
     return 1;
 }
 
+void SystemIdleTimerReset(void) { SAY("SystemIdleTimerReset()"); }
+
+int PowerPolicyNotify(int message, int option)
+{
+    SAY("PowerPolicyNotify(%d%s, %d)", message, message == 3 ? " unattended mode" : "", option);
+    return 1;
+}
+
 int SetSystemPowerState(const char *state, int flags, int options)
 {
     SAY("SetSystemPowerState(%s, 0x%X, 0x%X)", state ? state : "(null)", flags, options);
@@ -465,13 +557,92 @@ typedef struct {
 
 #define FILETIME_UNIX_EPOCH 116444736000000000LL
 
-int CeRunAppAtTime(const char *application, SYSTEMTIME *time)
+/* A pending start is a shell of its own, outside the caller's session, that sleeps until the
+   start time and then becomes the program (a .exe under mono) with the one argument
+   AppRunAtTime, keeping the caller's environment, standard output and error. Its arguments name
+   the program as the caller did, so a later call for the program finds it and replaces it. */
+static const char SCHEDULED_START[] = "sleep \"$1\"; shift; exec \"$@\" AppRunAtTime";
+
+static void cancel_start(const char *application)
 {
-    if (time->wYear == 0 && time->wMonth == 0 && time->wDay == 0)
+    char expected[4096], buffer[4096];
+    size_t expectedLength = (size_t)snprintf(expected, sizeof expected, "/bin/sh%c-c%c%s%c%s", 0, 0,
+        SCHEDULED_START, 0, application) + 1;
+    DIR *proc = opendir("/proc");
+    struct dirent *entry;
+    if (proc == NULL)
+        return;
+    while ((entry = readdir(proc)) != NULL) {
+        int pid = atoi(entry->d_name);
+        if (pid > 0 && read_arguments(pid, buffer, sizeof buffer) >= expectedLength &&
+            memcmp(buffer, expected, expectedLength) == 0)
+            kill(-pid, SIGKILL); /* the shell and its sleep */
+    }
+    closedir(proc);
+}
+
+int CeRunAppAtTime(const char *application, SYSTEMTIME *at)
+{
+    struct tm start = {0};
+    char program[2048], seconds[32], *c;
+    int ready[2], managed;
+    pid_t child;
+    double wait;
+
+    cancel_start(application);
+    if (at->wYear == 0 && at->wMonth == 0 && at->wDay == 0) {
         SAY("CeRunAppAtTime(%s): no scheduled start", application);
+        return 1;
+    }
+    SAY("CeRunAppAtTime(%s): start at %04u-%02u-%02u %02u:%02u:%02u", application, at->wYear,
+        at->wMonth, at->wDay, at->wHour, at->wMinute, at->wSecond);
+    start.tm_year = at->wYear - 1900;
+    start.tm_mon = at->wMonth - 1;
+    start.tm_mday = at->wDay;
+    start.tm_hour = at->wHour;
+    start.tm_min = at->wMinute;
+    start.tm_sec = at->wSecond;
+    start.tm_isdst = -1;
+    wait = difftime(mktime(&start), time(NULL));
+    snprintf(seconds, sizeof seconds, "%ld", wait > 0 ? (long)wait : 0L);
+    snprintf(program, sizeof program, "%s", application);
+    for (c = program; *c; c++)
+        if (*c == '\\')
+            *c = '/';
+    managed = strlen(program) > 4 && strcasecmp(program + strlen(program) - 4, ".exe") == 0;
+    /* The caller goes on once the shell runs: its end closes the copy of ready[1] it holds. */
+    if (pipe2(ready, O_CLOEXEC) != 0)
+        return 0;
+    child = fork();
+    if (child == 0) {
+        if (fork() == 0) {
+            char *arguments[] = {"/bin/sh", "-c", (char *)SCHEDULED_START, (char *)application, seconds,
+                managed ? "mono" : program, managed ? program : NULL, NULL};
+            setsid();
+            dup2(open("/dev/null", O_RDONLY), 0);
+            dup2(ready[1], 3);
+            fcntl(3, F_SETFD, FD_CLOEXEC);
+            closefrom(4);
+            execv(arguments[0], arguments);
+        }
+        _exit(0);
+    }
+    close(ready[1]);
+    if (child > 0) {
+        waitpid(child, NULL, 0);
+        while (read(ready[0], seconds, 1) > 0)
+            ;
+    }
+    close(ready[0]);
+    return child > 0;
+}
+
+int CeRunAppAtEvent(const char *application, int event)
+{
+    if (event == 0)
+        SAY("CeRunAppAtEvent(%s): no event", application);
     else
-        SAY("CeRunAppAtTime(%s): start at %04u-%02u-%02u %02u:%02u:%02u", application, time->wYear,
-            time->wMonth, time->wDay, time->wHour, time->wMinute, time->wSecond);
+        SAY("CeRunAppAtEvent(%s): start at event %d%s", application, event, event == 11 ? " (wakeup)" : "");
     return 1;
 }
 

@@ -30,7 +30,7 @@ namespace GTrigger.Tests
             Registry.CurrentUser.DeleteSubKeyTree(@"Software\G-Trigger", false);
             if (Directory.Exists(Path.Combine(AppDir, "log")))
                 Directory.Delete(Path.Combine(AppDir, "log"), true);
-            foreach (string name in new[] { "STANDIN_GSENSOR", "STANDIN_CALL", "STANDIN_FOREGROUND_PID", "STANDIN_FOREGROUND_TITLE" })
+            foreach (string name in new[] { "STANDIN_GSENSOR", "STANDIN_CALL", "STANDIN_WINDOWS" })
                 Environment.SetEnvironmentVariable(name, null);
         }
 
@@ -48,6 +48,16 @@ namespace GTrigger.Tests
         {
             string dir = Path.Combine(AppDir, "log");
             return Directory.Exists(dir) ? string.Concat(Directory.GetFiles(dir).Select(File.ReadAllText)) : "";
+        }
+
+        /// <summary>
+        /// Writes the stand-in phone's windows, front to back, "pid title" a line.
+        /// </summary>
+        public static string Windows(string file, params string[] windows)
+        {
+            file = file ?? Path.Combine(TempDir(), "windows.txt");
+            File.WriteAllLines(file, windows);
+            return file;
         }
 
         public static string TempDir()
@@ -139,6 +149,8 @@ namespace GTrigger.Tests
             bool ended = process.WaitForExit(60000);
             if (!ended)
                 process.Kill();
+            // A start it scheduled would write to the same output; cancelled, none is left.
+            AldaVik.AldaVik.DeRegisterServiceRunAtRTC();
             process.WaitForExit();
             Assert.True(ended, "the service did not end by itself:\n" + Output(process) + Log());
             return Output(process);

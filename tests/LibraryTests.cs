@@ -167,11 +167,29 @@ namespace GTrigger.Tests
 
             using (Process sleep = Process.Start("sleep", "10"))
             {
-                Environment.SetEnvironmentVariable("STANDIN_FOREGROUND_PID", sleep.Id.ToString());
+                Environment.SetEnvironmentVariable("STANDIN_WINDOWS", Windows(null, sleep.Id + " Sleep"));
                 // The new process names its program once it has started it.
                 WaitFor(() => AldaVik.AldaVik.GetForegroundApp(true) == "sleep");
                 sleep.Kill();
             }
+        }
+
+        [Fact]
+        public void TaskSwitchListsTheWindowsAndStepsToTheNextOne()
+        {
+            string windows = Windows(null, "301 Alpha", "302 Desktop", "303 Bravo", "304 Charlie");
+            Environment.SetEnvironmentVariable("STANDIN_WINDOWS", windows);
+
+            commands.Execute("GTTaskSwitch,0");
+            Form switcher = Application.OpenForms.OfType<frmTaskSwitch>().Single();
+            Assert.True(switcher.Visible);
+            Assert.Equal(new[] { "Alpha", "Bravo", "Charlie" }, Dialogs.Find<ListBox>(switcher, "lstTasks").Items.Cast<System.Collections.Generic.KeyValuePair<string, IntPtr>>().Select(w => w.Key));
+
+            commands.Execute("GTTaskSwitch,1");
+            Assert.Equal("303 Bravo", File.ReadLines(windows).First());
+            commands.Execute("GTTaskSwitch,1");
+            Assert.Equal(new[] { "304 Charlie", "303 Bravo", "301 Alpha", "302 Desktop" }, File.ReadAllLines(windows));
+            Assert.Empty(Application.OpenForms.OfType<frmTaskSwitch>());
         }
 
         [Fact]

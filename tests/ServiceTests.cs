@@ -13,12 +13,23 @@ namespace GTrigger.Tests
     /// <summary>
     /// The service (002_GTrigger), started as a process the way its user starts it.
     /// </summary>
-    public class ServiceTests
+    public class ServiceTests : IDisposable
     {
+        static readonly int testsId = Process.GetCurrentProcess().Id;
+
         public ServiceTests()
         {
             Fresh();
             AldaVik.AldaVik.SaveValue("ActiveProfile", "Profile0");
+        }
+
+        /// <summary>
+        /// Leaves no service and no scheduled start behind.
+        /// </summary>
+        public void Dispose()
+        {
+            AldaVik.AldaVik.StopService();
+            AldaVik.AldaVik.DeRegisterServiceRunAtRTC();
         }
 
         /// <summary>
@@ -53,9 +64,6 @@ namespace GTrigger.Tests
 
             Assert.Equal(Enumerable.Range(0, 12).Select(i => Volume(5 * i + 5)), Volumes(output));
             Assert.Contains("[phone] LED 0 on", output);
-            // Once the readings stop changing, the service schedules its own restart and ends.
-            Assert.Contains("There is something wrong with g-sensor! Lets refresh the service!", Log());
-            Assert.Matches(@"CeRunAppAtTime\(.*G-TriggerService\.exe\): start at", output);
         }
 
         [Fact]
@@ -84,10 +92,10 @@ namespace GTrigger.Tests
                 "XRtoL", touch + "/title-differs.txt_##Con##_1,0,Other,True",
                 "YTtoB", touch + "/disabled-program.txt",
                 "YBtoT", touch + "/override.txt_##Con##_0,0,,True");
-            AldaVik.AldaVik.SaveValue("DisableExceptions", "notes.exe,G-TriggerService.exe");
+            AldaVik.AldaVik.SaveValue("DisableExceptions", "notes.exe,xunit.console.exe");
 
             RunService(Readings(Shake(0, true), Shake(0, false), Shake(1, true), Shake(1, false)),
-                new Dictionary<string, string> { { "STANDIN_FOREGROUND_TITLE", "Mail" } });
+                new Dictionary<string, string> { { "STANDIN_WINDOWS", Windows(null, testsId + " Mail") } });
 
             Assert.True(File.Exists(dir + "/title-matches.txt"));
             Assert.False(File.Exists(dir + "/title-differs.txt"));
@@ -131,39 +139,68 @@ namespace GTrigger.Tests
         }
 
         [Fact]
-        public void ServiceSuspendsWhileAListedProgramIsInFront()
+        public void ServiceSuspendsWhileAListedProgramIsInFrontAndResumesWhenItLeaves()
         {
             Profile("Profile0", "Default", "XLtoR", "GTVolume,2,40");
-            AldaVik.AldaVik.SaveValue("SuspendExceptions", "NOTES.EXE,G-TRIGGERSERVICE.EXE");
+            AldaVik.AldaVik.SaveValue("SuspendExceptions", "NOTES.EXE,XUNIT.CONSOLE.EXE");
             string readings = Readings(string.Join(";", Enumerable.Repeat("0 0 0", 30)), Shake(0, true));
+            string windows = Windows(null, testsId + " Tests");
 
-            Process service = StartService(readings, null);
-            try
-            {
-                WaitFor(() => Log().Contains("found in suspend exception list, service will be now suspended!"));
-                Thread.Sleep(3000);
-                Assert.Empty(Volumes(Output(service)));
-                Assert.False(service.HasExited);
-            }
-            finally
-            {
-                service.Kill();
-                service.WaitForExit();
-            }
+            Process service = StartService(readings, new Dictionary<string, string> { { "STANDIN_WINDOWS", windows } });
+            WaitFor(() => Log().Contains("Process 'XUNIT.CONSOLE.EXE' found in suspend exception list, service will be now suspended!"));
+            Thread.Sleep(3000);
+            Assert.Empty(Volumes(Output(service)));
+            Assert.False(service.HasExited);
+
+            Windows(windows, service.Id + " Service", testsId + " Tests");
+
+            WaitFor(() => Volumes(Output(service)).Length == 1);
+            Assert.Contains("Service will now resumed after suspend..", Log());
         }
 
-        [Theory]
-        [InlineData("-delayed", "Delayed startup, wait for 15 seconds before activating servie.")]
-        [InlineData("-unknown", "exiting as command not matched!")]
-        public void StartArgumentsThatDoNotRunTheService(string argument, string logged)
+        [Fact]
+        public void UnknownStartArgumentEndsTheService()
         {
             Profile("Profile0", "Default", "XLtoR", "GTVolume,2,40");
 
-            string output = RunService(Readings(Shake(0, true)), null, argument);
+            string output = RunService(Readings(Shake(0, true)), null, "-unknown");
 
-            Assert.Contains(logged, Log());
+            Assert.Contains("exiting as command not matched!", Log());
             Assert.DoesNotContain("G-sensor", output);
-            Assert.Equal(argument == "-delayed", output.Contains("): start at"));
+            Assert.DoesNotContain("): start at", output);
+        }
+
+        [Fact]
+        public void DelayedStartEndsAndTheServiceStartsFifteenSecondsLater()
+        {
+            Profile("Profile0", "Default", "XLtoR", "GTVolume,2,40");
+
+            Process delayed = StartService(Readings(Shake(0, true)), null, "-delayed");
+            Assert.True(delayed.WaitForExit(10000));
+            Stopwatch watch = Stopwatch.StartNew();
+            Assert.Contains("Delayed startup, wait for 15 seconds before activating servie.", Log());
+            Assert.DoesNotContain("G-sensor", Output(delayed));
+
+            // The scheduled service writes to the output it was started from.
+            WaitFor(() => Volumes(Output(delayed)).Length == 1, 30000);
+            Assert.InRange(watch.ElapsedMilliseconds, 12000, 30000);
+            Assert.True(ServiceRunning());
+        }
+
+        [Fact]
+        public void ServiceWhoseReadingsStopChangingEndsAndStartsAgainTwentySecondsLater()
+        {
+            Profile("Profile0", "Default", "XLtoR", "GTVolume,2,40");
+
+            Process service = StartService(Readings(Shake(0, true)), null);
+            Assert.True(service.WaitForExit(30000));
+            Stopwatch watch = Stopwatch.StartNew();
+            Assert.Contains("There is something wrong with g-sensor! Lets refresh the service!", Log());
+            Assert.False(ServiceRunning());
+
+            WaitFor(() => Volumes(Output(service)).Length == 2, 35000);
+            Assert.InRange(watch.ElapsedMilliseconds, 15000, 35000);
+            Assert.Contains("-CE Run App At Time :: Do nothing", Log());
         }
 
         [Theory]
