@@ -240,10 +240,12 @@ namespace GTrigger.Tests
                 picked = AldaVik.AldaVik.ShowOpenFileDialog("*.png,*.jpg", "Select wallpaper", dir);
 
             Assert.Equal(new[] { "..", "Pictures", "sky.jpg" }, listed);
-            Assert.Equal(Path.Combine(dir, "Pictures", "beach.png"), picked);
+            // Paths come back as the phone writes them.
+            string phoneDir = dir.Replace('/', '\\');
+            Assert.Equal(phoneDir + "\\Pictures\\beach.png", picked);
 
             using (new Dialogs(form => Dialogs.Menu(form, "Select")))
-                Assert.Equal(dir, AldaVik.AldaVik.ShowOpenFileDialog("", "Select folder", Path.Combine(dir, "notes.txt")));
+                Assert.Equal(phoneDir, AldaVik.AldaVik.ShowOpenFileDialog("", "Select folder", phoneDir + "\\notes.txt"));
             using (new Dialogs(form => Dialogs.Menu(form, "Cancel")))
                 Assert.Equal("", AldaVik.AldaVik.ShowOpenFileDialog(null, "Select program", dir));
         }

@@ -199,6 +199,29 @@ namespace GTrigger.Tests
             }
         }
 
+        /// <summary>
+        /// Clicks Menu > item, picks the entry in the file dialog (the folder it opens in when
+        /// null), answers Yes to the rest and returns the messages shown.
+        /// </summary>
+        string[] FromMenu(string item, string pick)
+        {
+            using (Dialogs dialogs = new Dialogs(form =>
+            {
+                if (form is AldaVik.frmOpenFileDialog)
+                {
+                    if (pick != null)
+                        Dialogs.Find<ListBox>(form, "lstEntries").SelectedItem = pick;
+                    Dialogs.Menu(form, "Select");
+                }
+                else
+                    Dialogs.Yes(form);
+            }))
+            {
+                Dialogs.Menu(main, "Menu", item);
+                return dialogs.MessageBoxes;
+            }
+        }
+
         [Fact]
         public void ExportedSettingsImportBackAsASecondProfile()
         {
@@ -209,29 +232,72 @@ namespace GTrigger.Tests
             AldaVik.AldaVik.SaveValue("LastExportPath", dir);
             Open("Actions");
 
-            using (new Dialogs(form =>
-            {
-                if (form is AldaVik.frmOpenFileDialog)
-                    Dialogs.Menu(form, "Select");
-                else
-                    Dialogs.Yes(form);
-            }))
-                Dialogs.Menu(main, "Menu", "Export...");
+            Assert.Equal(new[] { "Settings exported to\n" + dir.Replace('/', '\\') + "\\G-Trigger.xml" }, FromMenu("Export...", null));
             Assert.True(File.Exists(Path.Combine(dir, "G-Trigger.xml")));
 
+            FromMenu("Import...", "G-Trigger.xml");
+
+            Assert.Equal(new[] { "Work", "Work1" }, Find<ComboBox>("cboProfile").Items.Cast<System.Collections.Generic.KeyValuePair<string, string>>().Select(p => p.Value));
+        }
+
+        [Fact]
+        public void ImportTakesASettingsOnlyFileAndKeepsEveryImportedProfile()
+        {
+            foreach (string number in new[] { "ThresholdX", "ThresholdY", "ThresholdZ", "OSDTimeout", "Vibrate", "VibrateLED" })
+                AldaVik.AldaVik.SaveValue(number, 30);
+            string dir = TempDir();
+            AldaVik.AldaVik.SaveValue("LastExportPath", dir);
+            Open("Actions");
+            // With no profile yet, the export holds the settings only.
+            FromMenu("Export...", null);
+            AldaVik.AldaVik.SaveValue("ThresholdX", 50);
+
+            Assert.Contains("File successfully imported!", FromMenu("Import...", "G-Trigger.xml"));
+            Assert.Equal(30, AldaVik.AldaVik.GetValue("ThresholdX"));
+
+            Profile("Profile0", "Home", "XLtoR", "GTVolume,2,10");
+            Profile("Profile1", "Car", "XLtoR", "GTVolume,2,20");
+            Assert.True(AldaVik.AldaVik.Export(Path.Combine(dir, "home-and-car.xml"), false, new[] { "Profile0", "Profile1" }));
+            AldaVik.AldaVik.DeleteProfile("Profile1");
+            AldaVik.AldaVik.DeleteProfile("Profile0");
+            Profile("Profile0", "Work", "XLtoR", "GTVolume,2,30");
+
+            Assert.Equal(new[] { "File successfully imported!" }, FromMenu("Import...", "home-and-car.xml"));
+
+            Assert.Equal(new[] { "profile0 Work GTVolume,2,30", "profile1 Home GTVolume,2,10", "profile2 Car GTVolume,2,20" },
+                AldaVik.AldaVik.GetProfiles().Select(p => p.Key.ToLower() + " " + p.Value + " " + AldaVik.AldaVik.GetValue(p.Key + "\\XLtoR")).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void ProgramPickedForAGestureIsListedByNameAndLaunchedByTheGesture()
+        {
+            string dir = TempDir();
+            File.WriteAllText(Path.Combine(dir, "notes.exe"), "#!/bin/sh\ntouch " + dir + "/ran.txt\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(dir, "notes.exe")).WaitForExit();
+            Profile("Profile0", "Default");
+            AldaVik.AldaVik.SaveValue("ActiveProfile", "Profile0");
+            Open("Actions");
+            ListView gestures = Find<ListView>("lvGestures");
+
+            gestures.Items[0].Selected = true;
             using (new Dialogs(form =>
             {
                 if (form is AldaVik.frmOpenFileDialog)
                 {
-                    Dialogs.Find<ListBox>(form, "lstEntries").SelectedItem = "G-Trigger.xml";
+                    Dialogs.Find<ListBox>(form, "lstEntries").SelectedItem = "notes.exe";
                     Dialogs.Menu(form, "Select");
+                    return;
                 }
-                else
-                    Dialogs.Yes(form);
+                Dialogs.Find<ComboBox>(form, "cboGTAction").SelectedValue = "GTLaunchApplication";
+                Dialogs.Find<TextBox>(form, "txtLaunchAppPath").Text = dir;
+                Dialogs.Find<Button>(form, "btnBrowseApp").PerformClick();
+                Dialogs.Menu(form, "Apply");
             }))
-                Dialogs.Menu(main, "Menu", "Import...");
+                Find<Button>("btnEditAction").PerformClick();
 
-            Assert.Equal(new[] { "Work", "Work1" }, Find<ComboBox>("cboProfile").Items.Cast<System.Collections.Generic.KeyValuePair<string, string>>().Select(p => p.Value));
+            Assert.Equal("Launch 'NOTES'", gestures.Items[0].SubItems[1].Text);
+            RunService(Readings(Shake(0, true)));
+            Assert.True(File.Exists(Path.Combine(dir, "ran.txt")));
         }
     }
 }

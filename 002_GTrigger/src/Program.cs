@@ -257,6 +257,11 @@ namespace GTrigger
                                         continue;
                                     Process p1 = Process.GetProcessById((int)pr.Handle);
                                     p1.Kill();
+                                    // Wait until it has left the process list, or the scan below
+                                    // finds it and prompts. Mono's WaitForExit doesn't wait for a
+                                    // process it didn't start.
+                                    while (Array.Exists(AldaVik.DeviceProcess.GetProcesses(), x => x.Handle == pr.Handle))
+                                        Thread.Sleep(50);
                                 }
                                 catch (Exception ex)
                                 {

@@ -1916,6 +1916,10 @@ namespace AldaVik
 					{
 						Process p = Process.GetProcessById(proc.Handle.ToInt32());
 						p.Kill();
+						// The new instance would find one still in the process list and prompt.
+						// WaitForExit can't be used: Mono doesn't wait for a process it didn't start.
+						while (Array.Exists(DeviceProcess.GetProcesses(), d => d.Handle == proc.Handle))
+							Thread.Sleep(50);
 						found = true;
 					}
 				}
@@ -3192,15 +3196,16 @@ namespace AldaVik
                     SetRunAppOnStartup(getBool(runAppOnStartupNode.InnerText));
                 }
 
-                // The existing profile list is read once. Profiles imported earlier in this loop
-                // are not in it, so two imported profiles with the same name are not renamed
-                // against each other.
-                List<KeyValuePair<string, string>> existingProfiles = GetProfiles();
-                
+                // A settings-only file has no profiles element.
+                if (profilesNode != null)
                 foreach (XmlNode n in profilesNode.ChildNodes)
                 {
                     if(n.Name == XmlElements.XMLNode_Profile)
                     {
+                        // The existing profiles are read again for each one, so a profile
+                        // imported earlier in this loop is not overwritten by a later one.
+                        List<KeyValuePair<string, string>> existingProfiles = GetProfiles();
+
                         XmlNode xlTRNode                = n[XmlElements.XMLNode_XLtoR];
                         XmlNode xrTLNode                = n[XmlElements.XMLNode_XRtoL];
                         XmlNode ytTBNode                = n[XmlElements.XMLNode_YTtoB];

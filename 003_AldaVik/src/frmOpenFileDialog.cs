@@ -29,10 +29,13 @@ namespace AldaVik
 
 		/// <summary>
 		/// Opens at initialPath, or its folder when it names a file, or the root when neither
-		/// exists. Returns "" on cancel.
+		/// exists. Paths are shown and returned as the phone writes them, with '\'. Returns "" on
+		/// cancel.
 		/// </summary>
 		public string ShowFileOpen(string filterString, string message, string initialPath)
 		{
+			if (initialPath != null)
+				initialPath = initialPath.Replace('\\', Path.DirectorySeparatorChar);
 			if (filterString == null)
 				patterns = new string[] { "*" };
 			else
@@ -51,8 +54,13 @@ namespace AldaVik
 			if (!isSelected)
 				return "";
 			if (lstEntries.SelectedItem == null || lstEntries.SelectedItem.ToString() == parentFolder)
-				return currentFolder;
-			return Path.Combine(currentFolder, lstEntries.SelectedItem.ToString());
+				return PhonePath(currentFolder);
+			return PhonePath(Path.Combine(currentFolder, lstEntries.SelectedItem.ToString()));
+		}
+
+		private static string PhonePath(string path)
+		{
+			return path.Replace(Path.DirectorySeparatorChar, '\\');
 		}
 
 		/// <summary>
@@ -61,7 +69,7 @@ namespace AldaVik
 		private void ShowFolder(string folder)
 		{
 			currentFolder = folder;
-			lblFolder.Text = folder;
+			lblFolder.Text = PhonePath(folder);
 			List<string> entries = new List<string>();
 			if (Directory.GetParent(folder) != null)
 				entries.Add(parentFolder);
