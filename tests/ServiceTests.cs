@@ -37,7 +37,8 @@ namespace GTrigger.Tests
         /// </summary>
         static string Volume(int percent)
         {
-            return "waveOutSetVolume(0x" + ((ulong)0xFFFFFFFF * (ulong)percent / 100).ToString("X8") + ")";
+            // Both channels, the low and the high word, get the same level.
+            return "waveOutSetVolume(0x" + ((ulong)0xFFFF * (ulong)percent / 100 * 0x10001).ToString("X8") + ")";
         }
 
         static string[] Volumes(string output)

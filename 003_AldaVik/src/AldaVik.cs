@@ -349,6 +349,7 @@ namespace AldaVik
                         {
                             key.SetValue("ecs1:", mode);
                             key.Close();
+                            ret = true;
                         }
                         break;
                 }
@@ -402,6 +403,7 @@ namespace AldaVik
                         {
                             key.SetValue("ecs1:", mode);
                             key.Close();
+                            ret = true;
                         }
                         break;
                 }
@@ -834,6 +836,7 @@ namespace AldaVik
 			object battPowerOffRegObj = key.GetValue("BattPowerOff");
 			object extPowerOffRegObj = key.GetValue("ExtPowerOff");
 			object screenPowerOffRegObj = key.GetValue("ScreenPowerOff");
+			key.Close();
 			// Only DWORD values (boxed int) are considered. Zero or negative values mean the
 			// timeout is off, so they are ignored.
 			if(battPowerOffRegObj is int)
@@ -1242,7 +1245,8 @@ namespace AldaVik
 			{
 				if(name.StartsWith("Profile", StringComparison.OrdinalIgnoreCase))
 				{
-					string keyValue = key.OpenSubKey(name).GetValue(RegKeyProfileName, "").ToString();
+					RegistryKey profileKey = key.OpenSubKey(name);
+					string keyValue = profileKey.GetValue(RegKeyProfileName, "").ToString();
 					if(keyValue!=null && !keyValue.Equals(""))
 					{
 						// This assumes everything after "Profile" is an integer. A key like
@@ -1250,9 +1254,10 @@ namespace AldaVik
 						int profileNo = int.Parse(name.Substring("Profile".Length));
 						// A profile with no Priority value sorts by its own number. For example,
 						// "Profile5" gets priority 5.
-						int priority = (int)key.OpenSubKey(name).GetValue(RegKeyPriority, profileNo);
+						int priority = (int)profileKey.GetValue(RegKeyPriority, profileNo);
 						retKeyValPairs.Add(new KeyValuePair<int, KeyValuePair<string, string> >(priority, new KeyValuePair<string,string>(name, keyValue)));
 					}
+					profileKey.Close();
 				}
 			}
 			key.Close();
@@ -1434,11 +1439,12 @@ namespace AldaVik
 		/// </summary>
 		public static void SaveScreenShot(string folderLocation, string filePrefix, string fileFormat, bool showMsgBox)
 		{
+			Image image = null;
 			try
 			{
 				// The capture happens before the folder check, so it is taken even when saving
 				// later fails.
-				Image image = ScreenCapture();
+				image = ScreenCapture();
 				if(!(System.IO.Directory.Exists(folderLocation)))
 					throw new Exception("Specified directory '" + folderLocation + "' does not exist!");
                 
@@ -1489,6 +1495,11 @@ namespace AldaVik
 				if(showMsgBox)
 					MessageBox.Show("Error while saving screenshot.\n" + err.Message);
 				addToLog("Error while saving screenshot " + folderLocation + "," + filePrefix + "," + fileFormat + "," + showMsgBox + "\n" + err.Message);
+			}
+			finally
+			{
+				if(image != null)
+					image.Dispose();
 			}
 		}
 		
@@ -2358,6 +2369,7 @@ namespace AldaVik
 				    {
 				        addToLog("Skipped playing sound as sound file '" + filePath + "' is greater than 300000 bytes");
 				    }
+				    fs.Close();
 				}
 			}
 			catch (Exception err)
@@ -2519,12 +2531,14 @@ namespace AldaVik
                             if(false==ActivateWindow("CorePlayer"))
                             {
                                 IntPtr mediaplayerWindow = GetWindowHandleByEXEName("player.exe");
-                                if(mediaplayerWindow==IntPtr.Zero)
+                                // player.exe is shared by two players, so another player's window
+                                // counts as not found.
+                                if(mediaplayerWindow==IntPtr.Zero || !GetWinText(mediaplayerWindow).ToLower().Contains("core"))
                                 {
                                     cmdProcessed = false;
                                     break;
                                 }
-                                else if(GetWinText(mediaplayerWindow).ToLower().Contains("core"))
+                                else
                                 {
                                     SetForegroundWindow(mediaplayerWindow);
                                 }
@@ -2556,12 +2570,12 @@ namespace AldaVik
                             if(false==ActivateWindow("TCPMP"))
                             {
                                 IntPtr mediaplayerWindow = GetWindowHandleByEXEName("player.exe");
-                                if(mediaplayerWindow==IntPtr.Zero)
+                                if(mediaplayerWindow==IntPtr.Zero || !GetWinText(mediaplayerWindow).ToLower().Contains("tcp"))
                                 {
                                     cmdProcessed = false;
                                     break;
                                 }
-                                else if(GetWinText(mediaplayerWindow).ToLower().Contains("tcp"))
+                                else
                                 {
                                     SetForegroundWindow(mediaplayerWindow);
                                 }
@@ -2831,10 +2845,9 @@ namespace AldaVik
             bool ret = false;
             try
             {
-                // The 0..100 percentage is scaled onto the full 32-bit waveOut range. The math is
-                // done in ulong so the product cannot overflow. For example, 50 gives
-                // 0xFFFFFFFF*50/100 = 2147483647.
-                ulong newVol = ((ulong)0xFFFFFFFF * volume) / 100;
+                // The 0..100 percentage is scaled onto one channel's 16-bit range and put in both
+                // the low (left) and the high (right) word. For example, 50 gives 0x7FFF7FFF.
+                ulong newVol = ((ulong)0xFFFF * volume) / 100 * 0x10001;
                 
                 if (waveOutSetVolume(IntPtr.Zero, (uint)newVol) == 0)
                     ret = true;
@@ -2856,7 +2869,7 @@ namespace AldaVik
                 if (waveOutGetVolume(IntPtr.Zero, ref vol) == 0)
                 {
                     // This is the inverse of the scaling in SetDeviceVolume. Integer division
-                    // truncates, so 2147483647 reads back as 49, not 50. A set/get round trip can
+                    // truncates, so 0x7FFF7FFF reads back as 49, not 50. A set/get round trip can
                     // lose one step.
                     ulong newVol = ((ulong)vol * 100) / 0xFFFFFFFF;
                     ret = (int)newVol;

@@ -37,6 +37,9 @@ namespace AldaVik
 		[DllImport("coredll.dll", SetLastError = true)]
 		private static extern IntPtr GetDC(IntPtr hdc);
 
+		[DllImport("coredll.dll")]
+		private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
 		public static void PowerOff()
 		{
             IntPtr hdc = GetDC(IntPtr.Zero); 
@@ -51,6 +54,7 @@ namespace AldaVik
             // PowerOn sends the same layout and differs only at byte 8. IsPowerOn reads that same
             // offset back.
             ExtEscape(hdc, DeviceScreen.SETPOWERMANAGEMENT, 12, buffer, 0, IntPtr.Zero); 
+            ReleaseDC(IntPtr.Zero, hdc);
 		}
 
 		public static void PowerOn()
@@ -66,6 +70,7 @@ namespace AldaVik
                 1, 0, 0, 0, 0 }; 
 
 			ExtEscape(hdc, DeviceScreen.SETPOWERMANAGEMENT, 12, buffer, 0, IntPtr.Zero);
+			ReleaseDC(IntPtr.Zero, hdc);
 		}
 
 		public static bool IsPowerOn()
@@ -81,6 +86,7 @@ namespace AldaVik
 			IntPtr pointer = hpsArray.AddrOfPinnedObject();
 
 			ExtEscape(hdc, DeviceScreen.GETPOWERMANAGEMENT, 0, null, 12, pointer);
+			ReleaseDC(IntPtr.Zero, hdc);
 			// Standby, suspend, off or any other value counts as not on.
 			if (buffer[8] == (Byte)VideoPowerState.VideoPowerOn)
 			{
@@ -162,7 +168,8 @@ namespace AldaVik
 				devMode.dmFields = DM_DISPLAYORIENTATION;
 				devMode.dmDisplayOrientation = rotation;
 				result = ChangeDisplaySettingsEx(null, ref devMode, IntPtr.Zero, 0, IntPtr.Zero);
-				return true;
+				// DISP_CHANGE_SUCCESSFUL is 0; any other result means the driver refused.
+				return result == 0;
 			}
 			return false;
 		}

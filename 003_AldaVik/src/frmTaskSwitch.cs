@@ -176,11 +176,12 @@ namespace AldaVik
 
             windowList.Sort(delegate(KeyValuePair<string, IntPtr> t1, KeyValuePair<string, IntPtr> t2)
                 { return t1.Key.CompareTo(t2.Key); } );
+            // Cleared on every build, so binding the list and setting SelectedValue, which may
+            // raise SelectedValueChanged, bring no window to the front.
+            isLoaded = false;
             lstTasks.DisplayMember="Key";
             lstTasks.ValueMember="Value";
             lstTasks.DataSource = windowList;
-            // Setting SelectedValue may raise SelectedValueChanged; isLoaded is still false on the
-            // first build, so that handler does nothing then.
             lstTasks.SelectedValue = defaultSelected;
             // With no default, for example when the list is empty, a window titled START, compared
             // without case, is chosen instead.
@@ -202,8 +203,8 @@ namespace AldaVik
                 }
             }
             lstTasks.Refresh();
-            // Set only after the first build so that binding the list does not bring a window to
-            // the front before the user chooses.
+            // Set only after the build so that binding the list does not bring a window to the
+            // front before the user chooses.
             isLoaded = true;
         }
 
