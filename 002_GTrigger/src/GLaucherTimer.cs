@@ -180,7 +180,7 @@ namespace GTrigger
 
 
             string de = AldaVik.AldaVik.GetValue("DisableExceptions").ToString().ToUpper();
-            disabledException = de.Split(',').ToList();
+            disabledException = de.Split(',').Select(s => s.Trim()).ToList();
 
             if (osdTimeout != 0)
             {

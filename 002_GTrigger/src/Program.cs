@@ -31,10 +31,9 @@ namespace GTrigger
             {
                 string strExceptions = "";
                 
-                // Names are upper-cased and split on commas with no trimming, so a space after a
-                // comma becomes part of the next name and that entry never matches.
+                // Names are upper-cased, split on commas and trimmed, so "A.EXE, B.EXE" lists both.
                 strExceptions = AldaVik.AldaVik.GetValue("SuspendExceptions").ToString().ToUpper();
-                suspendExceptionCollection = strExceptions.Split(',').ToList();
+                suspendExceptionCollection = strExceptions.Split(',').Select(s => s.Trim()).ToList();
                 suspendServiceOnCall = AldaVik.AldaVik.getBool(AldaVik.AldaVik.GetValue("SuspendServiceDuringCall"));
             }
             catch(Exception exLoading)
@@ -51,7 +50,9 @@ namespace GTrigger
             bool prevCallState = false;
             try
             {
-                while (true)
+                // The watcher ends once the service thread has ended other than by a suspend, even
+                // if that thread ended before this one existed and so could not abort it.
+                while (serviceThread == null || serviceThread.IsAlive)
                 {
                     IntPtr fHandle = AldaVik.AldaVik.GetForegroundWindow();
                     // Comparing against the previous call state catches a call starting or ending
