@@ -731,7 +731,7 @@ namespace GTrigger
                     {
                         cboConditionComponents.SelectedIndex = AldaVik.AldaVik.getInt(conditions[0]);
                         cboConditionComparison.SelectedIndex = AldaVik.AldaVik.getInt(conditions[1]);
-                        txtConditionValue.Text = conditions[2];
+                        txtConditionValue.Text = conditions[2].Replace("%COMMA%", ",");
                         chkConditionOverrideExcp.Checked = AldaVik.AldaVik.getBool(conditions[3]);
                     }
                 }
@@ -920,11 +920,11 @@ namespace GTrigger
                 gtCondition = "";
                 return;
             }
-            // The condition value is not comma-escaped. ShowForAction reads exactly the first four
-            // comma-separated fields of the condition.
+            // A comma in the condition value is stored as %COMMA%, so ShowForAction still reads
+            // exactly four comma-separated fields.
             gtCondition = "_##Con##_" + cboConditionComponents.SelectedIndex + "," +
                           cboConditionComparison.SelectedIndex + "," +
-                          txtConditionValue.Text + "," +
+                          txtConditionValue.Text.Replace(",", "%COMMA%") + "," +
                           chkConditionOverrideExcp.Checked;
         }
 		/// <summary>
@@ -1324,7 +1324,7 @@ namespace GTrigger
                             dataIsValid = false;
                         }
 
-                        if (txtSSFilePrefix.Text.IndexOfAny(System.IO.Path.GetInvalidPathChars()) != -1)
+                        if (txtSSFilePrefix.Text.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) != -1)
                         {
                             txtSSFilePrefix.Focus();
                             MessageBox.Show("Please specify valid file prefix!");

@@ -477,12 +477,12 @@ namespace GTrigger
 
                                 // Condition fields: [0] kind (0 none, 1 window title, 2 foreground
                                 // app), [1] 0 for must match or another value for must differ, [2]
-                                // expected text, [3] whether to run even where actions are
-                                // disabled. Fewer than four fields throws and is logged, and the
-                                // action then runs unchecked.
+                                // expected text, with %COMMA% for a comma, [3] whether to run even
+                                // where actions are disabled. Fewer than four fields throws and is
+                                // logged, and the action then runs unchecked.
                                 ignoreDisable = AldaVik.AldaVik.getBool(conditions[3]);
                                 bool mustMatch = AldaVik.AldaVik.getInt(conditions[1]) == 0;
-                                string expectedValue = conditions[2];
+                                string expectedValue = conditions[2].Replace("%COMMA%", ",");
                                 string currentValue = "";
                                 bool checkCondition = false;
 
