@@ -10,7 +10,7 @@ using static GTrigger.Tests.Phone;
 namespace GTrigger.Tests
 {
     /// <summary>
-    /// The shared library (003_AldaVik): actions, profiles, import and export, processes and its
+    /// The shared library (AldaVik): actions, profiles, import and export, processes and its
     /// small dialogs, through the stand-in phone.
     /// </summary>
     public class LibraryTests

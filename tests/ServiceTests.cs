@@ -11,7 +11,7 @@ using static GTrigger.Tests.Phone;
 namespace GTrigger.Tests
 {
     /// <summary>
-    /// The service (002_GTrigger), started as a process the way its user starts it.
+    /// The service (GTriggerService), started as a process the way its user starts it.
     /// </summary>
     public class ServiceTests : IDisposable
     {

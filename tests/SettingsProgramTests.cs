@@ -9,7 +9,7 @@ using static GTrigger.Tests.Phone;
 namespace GTrigger.Tests
 {
     /// <summary>
-    /// The settings program (001_GTrigger): its main window driven as a user drives it.
+    /// The settings program (GTrigger): its main window driven as a user drives it.
     /// </summary>
     public class SettingsProgramTests : IDisposable
     {
