@@ -58,7 +58,7 @@ namespace AldaVik
 			// 0, 1 and 2.
 			s.OffOnBlink = (uint)status;
 			s.LedNum = ledNum;
-			NLedSetDevice(2, s);	
+			NLedSetDevice(NLED_SETTINGS_INFO_ID, s);
 		}
 		public void Vibrate(int millisecondsTimeout)
 		{

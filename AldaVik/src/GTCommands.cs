@@ -109,7 +109,7 @@ namespace AldaVik
                // A "_##Con##_" marker and everything after it are cut off, and the label is later
                // wrapped in square brackets. The marker is honoured only past position 0, so args
                // that begin with it are left unchanged.
-               int pos = args.IndexOf("_##Con##_");
+               int pos = args.IndexOf(AldaVik.conditionDelim);
                if (pos > 0)
                {
                    args = args.Substring(0, pos);
@@ -473,7 +473,7 @@ namespace AldaVik
                            if(hasArgs)
                            {
                                // Note: split of cpl + subcpl = %COMMA%
-                               args = args.Replace("%COMMA%", ",");
+                               args = args.Replace(AldaVik.commaEscapeValue, ",");
                                // After the %COMMA% replacement, a page and sub-page such as
                                // "4%COMMA%1" match the "4,1" case. Codes 14 and 21 and the bare
                                // "16,1" have no label.
@@ -704,7 +704,7 @@ namespace AldaVik
                    resp = "[" + resp + "]";
                // An escaped comma inside a value, such as a window name, is turned back into a
                // comma only for display.
-               resp = resp.Replace("%COMMA%", ",");
+               resp = resp.Replace(AldaVik.commaEscapeValue, ",");
 
             }
             catch(Exception ex)
@@ -730,7 +730,7 @@ namespace AldaVik
                 // Unescaping happens after the split, so a restored comma stays inside its own
                 // field instead of adding a new one.
                 for (int i = 0; i < splits.Length; i++)
-                    splits[i] = splits[i].Replace("%COMMA%", ",");
+                    splits[i] = splits[i].Replace(AldaVik.commaEscapeValue, ",");
 
                 if (!isValidCommand(splits[0]))
                     return;

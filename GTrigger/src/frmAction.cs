@@ -343,11 +343,11 @@ namespace GTrigger
                 // split off before the comma split so condition fields do not land in the argument
                 // array. A marker at position 0 is not treated as a condition, since there would
                 // be no command before it.
-                int conPos = oldActionString.IndexOf("_##Con##_");
+                int conPos = oldActionString.IndexOf(AldaVik.AldaVik.conditionDelim);
                 if (conPos > 0)
                 {
                     isCondition = true;
-                    conditionString = oldActionString.Substring(conPos + "_##Con##_".Length);
+                    conditionString = oldActionString.Substring(conPos + AldaVik.AldaVik.conditionDelim.Length);
                     oldActionString = oldActionString.Substring(0, conPos);
                 }
                 String[] arguments = oldActionString.Split(',');
@@ -355,7 +355,7 @@ namespace GTrigger
                 {
                     // This reverses the %COMMA% escaping done in generateArguments. It runs after
                     // the split, so each restored comma stays inside its own field.
-                    arguments[i] = arguments[i].Replace("%COMMA%", ",");
+                    arguments[i] = arguments[i].Replace(AldaVik.AldaVik.commaEscapeValue, ",");
                 }
                 // Setting SelectedValue may not raise SelectedValueChanged when the value is
                 // unchanged. The direct call below therefore always brings up the matching panel
@@ -731,7 +731,7 @@ namespace GTrigger
                     {
                         cboConditionComponents.SelectedIndex = AldaVik.AldaVik.getInt(conditions[0]);
                         cboConditionComparison.SelectedIndex = AldaVik.AldaVik.getInt(conditions[1]);
-                        txtConditionValue.Text = conditions[2].Replace("%COMMA%", ",");
+                        txtConditionValue.Text = conditions[2].Replace(AldaVik.AldaVik.commaEscapeValue, ",");
                         chkConditionOverrideExcp.Checked = AldaVik.AldaVik.getBool(conditions[3]);
                     }
                 }
@@ -922,9 +922,9 @@ namespace GTrigger
             }
             // A comma in the condition value is stored as %COMMA%, so ShowForAction still reads
             // exactly four comma-separated fields.
-            gtCondition = "_##Con##_" + cboConditionComponents.SelectedIndex + "," +
+            gtCondition = AldaVik.AldaVik.conditionDelim + cboConditionComponents.SelectedIndex + "," +
                           cboConditionComparison.SelectedIndex + "," +
-                          txtConditionValue.Text.Replace(",", "%COMMA%") + "," +
+                          txtConditionValue.Text.Replace(",", AldaVik.AldaVik.commaEscapeValue) + "," +
                           chkConditionOverrideExcp.Checked;
         }
 		/// <summary>
@@ -946,17 +946,17 @@ namespace GTrigger
                         // Fields inside gtArguments are joined with the _##Comma##_ placeholder
                         // rather than a comma. This keeps user text containing commas
                         // distinguishable until the final escaping step at the end of this method.
-                        gtArguments = txtLaunchAppPath.Text.Trim() + "_##Comma##_" + txtLaunchAppArgs.Text.Trim();
+                        gtArguments = txtLaunchAppPath.Text.Trim() + AldaVik.AldaVik.commaDelim + txtLaunchAppArgs.Text.Trim();
                         break;
                     }
                 case "GTSendKeys":
                     {
-                        gtArguments = cboSendKeys.Text.Trim() + "_##Comma##_" + txtSendKeyWindowTitle.Text.Trim();
+                        gtArguments = cboSendKeys.Text.Trim() + AldaVik.AldaVik.commaDelim + txtSendKeyWindowTitle.Text.Trim();
                         break;
                     }
                 case "GTDialNumber":
                     {
-                        gtArguments = txtDialNumber.Text + "_##Comma##_" + chkDialPrompt.Checked;
+                        gtArguments = txtDialNumber.Text + AldaVik.AldaVik.commaDelim + chkDialPrompt.Checked;
                         break;
                     }
                 case "GTScreenPower":
@@ -978,7 +978,7 @@ namespace GTrigger
                         {
                             pos = 0;
                         }
-                        gtArguments = pos.ToString() + "_##Comma##_" + chkLockUnlockScreen.Checked;
+                        gtArguments = pos.ToString() + AldaVik.AldaVik.commaDelim + chkLockUnlockScreen.Checked;
                         break;
                     }
                 case "GTWindowState":
@@ -1091,7 +1091,7 @@ namespace GTrigger
                     {
                         // The media command and player are saved as indices, matching how
                         // ShowForAction restores them through SelectedIndex.
-                        gtArguments = cboMediaCommand.SelectedIndex + "_##Comma##_" + cboMediaPlayer.SelectedIndex;
+                        gtArguments = cboMediaCommand.SelectedIndex + AldaVik.AldaVik.commaDelim + cboMediaPlayer.SelectedIndex;
                         break;
                     }
                 case "GTRadioPower":
@@ -1115,7 +1115,7 @@ namespace GTrigger
                         }
                         // The radio is stored by its Key from GetRadioNames, followed by the power
                         // code: 0 off, 1 on, 2 toggle.
-                        gtArguments = (cboRadioName.SelectedValue.ToString() + "_##Comma##_" + pos).ToString();
+                        gtArguments = cboRadioName.SelectedValue.ToString() + AldaVik.AldaVik.commaDelim + pos;
                         break;
                     }
                 case "GTPowerButton":
@@ -1160,7 +1160,7 @@ namespace GTrigger
                         {
                             pos = 0;
                         }
-                        gtArguments = (pos.ToString() + "_##Comma##_" + trkVolume.Value);
+                        gtArguments = (pos.ToString() + AldaVik.AldaVik.commaDelim + trkVolume.Value);
                         break;
                     }
                 case "GTControlPanel":
@@ -1209,7 +1209,7 @@ namespace GTrigger
                         // The screenshot fields are folder, prefix or "$DateTime", image type
                         // text, and the message-box flag. This order must match the positions read
                         // in ShowForAction.
-                        gtArguments = txtSSPath.Text + "_##Comma##_" + s + "_##Comma##_" + cboImageType.Text + "_##Comma##_" + chkSSShowMsgBox.Checked;
+                        gtArguments = txtSSPath.Text + AldaVik.AldaVik.commaDelim + s + AldaVik.AldaVik.commaDelim + cboImageType.Text + AldaVik.AldaVik.commaDelim + chkSSShowMsgBox.Checked;
                         AldaVik.AldaVik.SaveValue(AldaVik.AldaVik.RegKeyLastSSPath, txtSSPath.Text);
                         AldaVik.AldaVik.SaveValue(AldaVik.AldaVik.RegKeyLastSSFilePrefix, txtSSFilePrefix.Text.Trim());
                         break;
@@ -1220,7 +1220,7 @@ namespace GTrigger
                         // separated by "|". Unchecked slots are empty; for example only JPG
                         // checked gives "|JPG||".
                         WallpaperString = (chkWallpaperPNG.Checked ? "PNG" : "") + "|" + (chkWallpaperJPG.Checked ? "JPG" : "") + "|" + (chkWallpaperBMP.Checked ? "BMP" : "") + "|" + (chkWallpaperGIF.Checked ? "GIF" : "");
-                        gtArguments = cboWallpaperFor.SelectedValue + "_##Comma##_" + txtWallpaperPath.Text + "_##Comma##_" + WallpaperString + "_##Comma##_" + cboCWRandom.SelectedIndex;
+                        gtArguments = cboWallpaperFor.SelectedValue + AldaVik.AldaVik.commaDelim + txtWallpaperPath.Text + AldaVik.AldaVik.commaDelim + WallpaperString + AldaVik.AldaVik.commaDelim + cboCWRandom.SelectedIndex;
                         AldaVik.AldaVik.SaveValue(AldaVik.AldaVik.RegKeyLastWallpaperPath, txtWallpaperPath.Text);
                         break;
                     }
@@ -1230,8 +1230,8 @@ namespace GTrigger
             // _##Comma##_ field separators turned into real commas. Reversing these two lines
             // would escape the separators too. For example, a path "a,b" with args "x" becomes
             // "a%COMMA%b,x", which ShowForAction splits back into "a,b" and "x".
-            gtArguments = gtArguments.Replace(",", "%COMMA%");
-            gtArguments = gtArguments.Replace("_##Comma##_", ",");
+            gtArguments = gtArguments.Replace(",", AldaVik.AldaVik.commaEscapeValue);
+            gtArguments = gtArguments.Replace(AldaVik.AldaVik.commaDelim, ",");
 		}
 
 		/// <summary>

@@ -157,17 +157,17 @@ namespace GTrigger
             thresholdZ = (tmp.Trim() == "") ? 0 : int.Parse(tmp);
 
             if (thresholdX == 0)
-                thresholdX = 35;
+                thresholdX = AldaVik.AldaVik.defaultThresholdX;
 
             if (thresholdY == 0)
-                thresholdY = 40;
+                thresholdY = AldaVik.AldaVik.defaultThresholdY;
 
             // A Z threshold of 0 is read as first run: defaults are used for all three axes,
             // accidental-shake discarding is turned on, and all of it is saved.
             if (thresholdZ == 0)
             {
-                thresholdZ = 10;
-                discardAccidentalShakes = true;
+                thresholdZ = AldaVik.AldaVik.defaultThresholdZ;
+                discardAccidentalShakes = AldaVik.AldaVik.defaultDiscardAccidentalShakes;
 
                 AldaVik.AldaVik.SaveValue("ThresholdX", thresholdX);
                 AldaVik.AldaVik.SaveValue("ThresholdY", thresholdY);
@@ -205,7 +205,7 @@ namespace GTrigger
 
             while (Program.keepAlive)
             {
-                System.Threading.Thread.Sleep(60);
+                System.Threading.Thread.Sleep(Program.ServiceThreadInterval);
                 try
                 {
                     System.Windows.Forms.Application.DoEvents();
@@ -456,7 +456,7 @@ namespace GTrigger
                 
                 if (currentActionString != "")
                 {
-                    int conditionIndex = currentActionString.IndexOf("_##Con##_");
+                    int conditionIndex = currentActionString.IndexOf(AldaVik.AldaVik.conditionDelim);
                     string conditionString = "";
                     string[] conditions = null;
                     bool ignoreDisable = false;
@@ -467,7 +467,7 @@ namespace GTrigger
                         // that starts with the marker runs whole, conditions and all.
                         if (conditionIndex > 0)
                         {
-                            conditionString = currentActionString.Substring(conditionIndex + "_##Con##_".Length);
+                            conditionString = currentActionString.Substring(conditionIndex + AldaVik.AldaVik.conditionDelim.Length);
                             currentActionString = currentActionString.Substring(0, conditionIndex);
                             conditions = conditionString.Split(',');
 
@@ -482,7 +482,7 @@ namespace GTrigger
                                 // logged, and the action then runs unchecked.
                                 ignoreDisable = AldaVik.AldaVik.getBool(conditions[3]);
                                 bool mustMatch = AldaVik.AldaVik.getInt(conditions[1]) == 0;
-                                string expectedValue = conditions[2].Replace("%COMMA%", ",");
+                                string expectedValue = conditions[2].Replace(AldaVik.AldaVik.commaEscapeValue, ",");
                                 string currentValue = "";
                                 bool checkCondition = false;
 
