@@ -63,7 +63,7 @@ namespace AldaVik
             SNDFILEINFO SoundFileInfo = new SNDFILEINFO();
             SoundFileInfo.SstType = SoundType.Vibrate;
             UInt32 retVal = SndSetSound(SoundEvent.All, ref SoundFileInfo, true);
-            if (retVal != (UInt32)0) return false;
+            if (retVal != 0) return false;
             return true;
         }
 
@@ -72,7 +72,7 @@ namespace AldaVik
             SNDFILEINFO SoundFileInfo = new SNDFILEINFO();
             SoundFileInfo.SstType = SoundType.None;
             UInt32 retVal = SndSetSound(SoundEvent.All, ref SoundFileInfo, true);
-            if (retVal != (UInt32)0) return false;
+            if (retVal != 0) return false;
             return true;
         }
 
@@ -80,21 +80,21 @@ namespace AldaVik
             SNDFILEINFO SoundFileInfo = new SNDFILEINFO();
             SoundFileInfo.SstType = SoundType.On;
             UInt32 retVal = SndSetSound(SoundEvent.All, ref SoundFileInfo, true);
-            if (retVal != (UInt32)0) return false;
+            if (retVal != 0) return false;
             return true;
         }
 
         public static bool SaveSound()
         {
             UInt32 retVal = SndGetSound(SoundEvent.All, ref mOldSoundFileInfo);
-            if (retVal != (UInt32)0) return false;
+            if (retVal != 0) return false;
             return true;
         }
 
         public static bool RestoreSound()
         {
             UInt32 retVal = SndSetSound(SoundEvent.All, ref mOldSoundFileInfo, true);
-            if (retVal != (UInt32)0) return false;
+            if (retVal != 0) return false;
             return true;
         }
 
@@ -107,7 +107,7 @@ namespace AldaVik
             SNDFILEINFO SoundFileInfo = new SNDFILEINFO();
             UInt32 retVal = SndGetSound(SoundEvent.All, ref SoundFileInfo);
             SoundType = SoundFileInfo.SstType;
-            if (retVal != (UInt32)0) return false;
+            if (retVal != 0) return false;
             return true;
         }
     }
