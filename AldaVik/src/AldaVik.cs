@@ -188,8 +188,7 @@ namespace AldaVik
         }
 
 		/// <summary>
-		/// These are built-in gesture thresholds. defaultThresholdZ is also reused as the lower
-		/// bound of a valid volume step in AdjustVolume.
+		/// These are built-in gesture thresholds.
 		/// </summary>
 		public const int defaultThresholdX				= 35;
 		public const int defaultThresholdY				= 40;
@@ -2887,10 +2886,9 @@ namespace AldaVik
 
         public static bool AdjustVolume(int vol)
         {
-            // Only steps from -50 to -10 or from 10 to 50 are accepted. The lower bound of the
-            // positive range reuses defaultThresholdZ, which is 10. Anything between -10 and 10
-            // returns false without touching the volume.
-            if ((vol < -50 || vol > -10) && (vol < defaultThresholdZ || vol > 50))
+            // Only steps from -50 to -10 or from 10 to 50 are accepted. Anything between -10 and
+            // 10 returns false without touching the volume.
+            if ((vol < -50 || vol > -10) && (vol < 10 || vol > 50))
                 return false;
             
             bool ret = false;
