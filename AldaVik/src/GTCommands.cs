@@ -105,7 +105,7 @@ namespace AldaVik
            string[] splitArgs;
            try
            {
-               bool connected = false;
+               bool hasCondition = false;
                // A "_##Con##_" marker and everything after it are cut off, and the label is later
                // wrapped in square brackets. The marker is honoured only past position 0, so args
                // that begin with it are left unchanged.
@@ -113,7 +113,7 @@ namespace AldaVik
                if (pos > 0)
                {
                    args = args.Substring(0, pos);
-                   connected = true;
+                   hasCondition = true;
                }
 
                // When args is null, IndexOf above has already thrown, so this null test never
@@ -700,7 +700,7 @@ namespace AldaVik
                }
                // Brackets are added only when there were arguments left after the marker was
                // removed.
-               if (connected && hasArgs)
+               if (hasCondition && hasArgs)
                    resp = "[" + resp + "]";
                // An escaped comma inside a value, such as a window name, is turned back into a
                // comma only for display.
@@ -927,12 +927,13 @@ namespace AldaVik
                         break;
                     case "GTChangeWallpaper":
                         {
-                            int opacity = 0;
-                            // Opacity is optional and defaults to 0 when the fifth field is
-                            // absent; the first three argument fields are still required.
+                            int nextPrevRandom = 0;
+                            // The choice of file (0 random, 1 next, 2 previous) is optional and
+                            // defaults to 0 when the fifth field is absent; the first three
+                            // argument fields are still required.
                             if (splits.Length >= 5)
-                                opacity = AldaVik.getInt(splits[4]);
-                            AldaVik.ChangeWallpaper(splits[1], splits[2], splits[3], opacity);
+                                nextPrevRandom = AldaVik.getInt(splits[4]);
+                            AldaVik.ChangeWallpaper(splits[1], splits[2], splits[3], nextPrevRandom);
                         }
                         break;
                 }
